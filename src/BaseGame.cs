@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Bazova trieda hry.
+/// </summary>
+public abstract class BaseGame : BaseArchitectureComponent
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// StartMovingPart is 0 and SkipGame is 1, by list order.
+/// </summary>
+public enum DollMinigameActionEnum {StartMovingPart, SkipGame};

@@ -1,0 +1,6 @@
+/// <summary>
+/// Inherits all behaviour of PlaneTextureObjectControll unchanged.
+/// </summary>
+public class PlaneTextureLocalizedObjectControll : PlaneTextureObjectControll
+{    
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Same layout as the other sequence enums; SkipMinigame is 1.
+/// </summary>
+public enum SoundSequenceMinigameActionEnum
+{
+	SequenceSegmentClick, SkipMinigame
+}

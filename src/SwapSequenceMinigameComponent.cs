@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Requires the logic component on the same object.
+/// </summary>
+[AddComponentMenu("AdventureGameExtension/AtchitectureComponents/SwapSequence/SwapSequenceComponent")]
+[RequireComponent(typeof(SwapSequenceMinigameComponentLogic))]
+public class SwapSequenceMinigameComponent : BaseMinigameGameComponent
+{
+    
+}
