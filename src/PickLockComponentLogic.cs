@@ -183,7 +183,7 @@ public class PickLockComponentLogic : BaseMinigameComponentLogic
             return;
 
         // Lifts the pin 10 to 20 units; negative y is upward.
-        float randomJorel = RandomGenerators.GetRandomFloat(10f, 20f);
+        float randomJorel = RandomGenerators.MultipurposeRandomGenerator.GetRandomFloat(10f, 20f);
         currentPick.cylinderFromScene.LayerComponentCoord = currentPick.cylinderFromScene.LayerComponentCoord + new Vector2(0f, -randomJorel);
 
         NewEvent(new SignalEvent(this, SignalWhenCylinderClick));

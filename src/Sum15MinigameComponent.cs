@@ -4,6 +4,6 @@ using UnityEngine;
 /// The required logic component carries the rules of the Sum15 minigame.
 /// </summary>
 [AddComponentMenu("AdventureGameExtension/ArchitectureComponents/ProjectWendigo/Minigames/Sum15/Sum15MinigameComponent")]
-[RequireComponent(typeof(Sum15MinigameComponentLogic))]
+[RequireComponent(typeof(SumItemsMinigameComponentLogic))]
 public class Sum15MinigameComponent : BaseMinigameGameComponent {
 }

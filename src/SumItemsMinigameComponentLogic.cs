@@ -43,7 +43,7 @@ public class SumItemsMinigameComponentLogic : BaseMinigameComponentLogic
 
     private List<SumItemsMinigameSlotDescriptor> _currentState = new List<SumItemsMinigameSlotDescriptor>();
     private List<SumItemsMinigameSumSequenceDescriptor> _currentStateSequences = new List<SumItemsMinigameSumSequenceDescriptor>();
-    private List<SumItemsMinigameAnimation> _sum15MinigameAnimations = new List<SumItemsMinigameAnimation>();
+    private List<Sum15MinigameAnimation> _sum15MinigameAnimations = new List<Sum15MinigameAnimation>();
 
     /// <summary>
     /// -1 means no first stone is picked; any index outside CurrentState counts as no selection.
@@ -68,7 +68,7 @@ public class SumItemsMinigameComponentLogic : BaseMinigameComponentLogic
 
     public List<SumItemsMinigameSlotDescriptor> CurrentState { get => _currentState == null ? _currentState = new List<SumItemsMinigameSlotDescriptor>() : _currentState; private set => _currentState = value; }
     public List<SumItemsMinigameSumSequenceDescriptor> CurrentStateSequences { get => _currentStateSequences == null ? _currentStateSequences = new List<SumItemsMinigameSumSequenceDescriptor>() : _currentStateSequences; private set => _currentStateSequences = value; }
-    public List<SumItemsMinigameAnimation> Sum15MinigameAnimations { get => _sum15MinigameAnimations == null ? _sum15MinigameAnimations = new List<SumItemsMinigameAnimation>() : _sum15MinigameAnimations; private set => _sum15MinigameAnimations = value; }
+    public List<Sum15MinigameAnimation> Sum15MinigameAnimations { get => _sum15MinigameAnimations == null ? _sum15MinigameAnimations = new List<Sum15MinigameAnimation>() : _sum15MinigameAnimations; private set => _sum15MinigameAnimations = value; }
 
     public float ElapsedTime { get => _elapsedTime; private set => _elapsedTime = value; }
     public bool StonesAreMoving { get => _stonesAreMoving; private set => _stonesAreMoving = value; }
@@ -210,7 +210,7 @@ public class SumItemsMinigameComponentLogic : BaseMinigameComponentLogic
     /// </summary>
     private bool AllSwapStonesAnimationsDone()
     {
-        foreach (SumItemsMinigameAnimation obj in Sum15MinigameAnimations)
+        foreach (Sum15MinigameAnimation obj in Sum15MinigameAnimations)
         {
             if (obj == null)
             {
@@ -534,7 +534,7 @@ public class SumItemsMinigameComponentLogic : BaseMinigameComponentLogic
         {
             // Start coordinates are taken now, before any movement, so the lerp always runs
             // between the original positions.
-            Sum15MinigameAnimations.Add(new SumItemsMinigameAnimation(visualObject1, visualObject1_M, visualObject2, visualObject2_M, visualObject1.LayerComponentCoord, visualObject2.LayerComponentCoord, time));
+            Sum15MinigameAnimations.Add(new Sum15MinigameAnimation(visualObject1, visualObject1_M, visualObject2, visualObject2_M, visualObject1.LayerComponentCoord, visualObject2.LayerComponentCoord, time));
             if (!string.IsNullOrEmpty(MoveStoneSound))
             {
                 AudioManager.PlaySound(MoveStoneSound);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Requires the logic component on the same object.
 /// </summary>
 [AddComponentMenu("AdventureGameExtension/AtchitectureComponents/SwapSequence/SwapSequenceComponent")]
-[RequireComponent(typeof(SwapSequenceMinigameComponentLogic))]
+[RequireComponent(typeof(SumItemsMinigameComponentLogic))]
 public class SwapSequenceMinigameComponent : BaseMinigameGameComponent
 {
     

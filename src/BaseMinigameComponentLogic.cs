@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// Bazova logika minihry
+/// </summary>
+/// <remarks>
+/// A game ends once: the first CheckForEndgame that finds EndingCondition true marks it finished
+/// and sends the end signal from this logic.
+/// </remarks>
+public abstract class BaseMinigameComponentLogic : GraphicArchitectureComponentLogic
+{
+    [SerializeField]
+    private string _minigameEndedSignal = "minigameEnded";
+
+    private bool _minigameFinished;
+
+    public string MinigameEndedSignal
+    {
+        get { return _minigameEndedSignal; }
+        set
+        {
+            if (value == null)
+            {
+                return;
+            }
+            _minigameEndedSignal = value;
+        }
+    }
+
+    public bool MinigameFinished
+    {
+        get { return _minigameFinished; }
+        private set { _minigameFinished = value; }
+    }
+
+    /// <summary>
+    /// Zacne novu hru
+    /// </summary>
+    public virtual void StartNewMinigameGame()
+    {
+        MinigameFinished = false;
+    }
+
+    public abstract bool EndingCondition();
+
+    public virtual void CheckForEndgame()
+    {
+        if (MinigameFinished)
+        {
+            return;
+        }
+        if (!EndingCondition())
+        {
+            return;
+        }
+        MinigameFinished = true;
+        NewEvent(new SignalEvent(this, MinigameEndedSignal));
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Logika komponenty s grafickou reprezentaciou
+/// </summary>
+public class GraphicArchitectureComponentLogic : ArchitectureComponentLogic
+{
+}

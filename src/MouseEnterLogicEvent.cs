@@ -1,0 +1,9 @@
+/// <summary>
+/// Udalost MouseEnter
+/// </summary>
+public class MouseEnterLogicEvent : BaseLogicEvent
+{
+    public MouseEnterLogicEvent(ArchitectureComponentLogic sender) : base(sender)
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Udalost MouseLeave
+/// </summary>
+public class MouseLeaveLogicEvent : BaseLogicEvent
+{
+    public MouseLeaveLogicEvent(ArchitectureComponentLogic sender) : base(sender)
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Udalost ObjectLoaded
+/// </summary>
+public class ObjectLoadedLogicEvent : BaseLogicEvent
+{
+    public ObjectLoadedLogicEvent(ArchitectureComponentLogic sender) : base(sender)
+    {
+    }
+}
