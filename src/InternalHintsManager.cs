@@ -205,7 +205,7 @@ public class InternalHintsManager : MonoSingleton<InternalHintsManager>
             // position plus the offset, rather than at the pivot.
             if (target.CustomizedBoxCollider)
             {
-                Vector3 colliderCenterPoint = target.transform.position + target.CustomBoxColliderOffset;
+                Vector3 colliderCenterPoint = target.transform.position + (Vector3)target.CustomBoxColliderOffset;
 
                 MonoSingleton<GlobalParticleManager>.Instance.ShowGlobalParticle(InternalHintGlobalParticleName, colliderCenterPoint);
             }
