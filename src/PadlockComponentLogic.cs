@@ -366,7 +366,7 @@ public class PadlockComponentLogic : BaseMinigameComponentLogic
         if (time > 0f)//jinak je to rovnou nastaveny
             PadlockItemsAnimations.Add(new PadlockItemAnimation(path1, path2, time));
         else
-            PadlockItemAnimationAlg(path1, visualObject2, 1f);
+            PadlockItemAnimationAlg(path1, path2, 1f);
 
             
     }
