@@ -98,7 +98,8 @@ public class ProfileManager : MonoSingleton<ProfileManager>
     }
 
     /// <summary>
-    /// Data saved for the component ID under the active profile, or null when nothing is saved.
+    /// Data saved for the component ID under the active profile, or null when nothing is saved or
+    /// the file cannot be read.
     /// </summary>
     public string[] LoadObjectData(string id)
     {
@@ -109,7 +110,15 @@ public class ProfileManager : MonoSingleton<ProfileManager>
             return null;
         }
 
-        return (string[])ReadXml(path, typeof(string[]));
+        try
+        {
+            return (string[])ReadXml(path, typeof(string[]));
+        }
+        catch (System.Exception e)
+        {
+            Debug.LogWarning("Saved data of " + id + " could not be read: " + e.Message);
+            return null;
+        }
     }
 
     /// <summary>
