@@ -80,17 +80,35 @@ public static class Program
                     UnityHost.RunFrame();
                     break;
                 case "key":
-                    UnityHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), argument, true));
+                    KeyCode key;
+                    if (!Enum.TryParse(argument, true, out key))
+                    {
+                        Console.WriteLine("unknown key: " + argument);
+                        break;
+                    }
+                    UnityHost.PressKey(key);
                     UnityHost.RunFrames(2);
                     break;
                 case "click":
                 case "rclick":
                     string[] point = argument.Split(' ');
-                    UnityHost.Click(words[0] == "click" ? 0 : 1, new Vector2(float.Parse(point[0]), float.Parse(point[1])));
+                    float x, y;
+                    if (point.Length != 2 || !float.TryParse(point[0], out x) || !float.TryParse(point[1], out y))
+                    {
+                        Console.WriteLine("click wants X Y: " + line);
+                        break;
+                    }
+                    UnityHost.Click(words[0] == "click" ? 0 : 1, new Vector2(x, y));
                     UnityHost.RunFrames(2);
                     break;
                 case "frames":
-                    UnityHost.RunFrames(int.Parse(argument));
+                    int frames;
+                    if (!int.TryParse(argument, out frames))
+                    {
+                        Console.WriteLine("frames wants N: " + line);
+                        break;
+                    }
+                    UnityHost.RunFrames(frames);
                     break;
                 case "quit":
                     return 0;
