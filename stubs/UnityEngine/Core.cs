@@ -42,7 +42,6 @@ namespace UnityEngine
             else if (obj is Component c) { if (c is Transform) throw new InvalidOperationException("A Transform cannot be destroyed; destroy its GameObject."); c.gameObject.RemoveComponent(c); }
             else obj.m_destroyed = true;
         }
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static Object FindObjectOfType(Type type)
         {
@@ -312,7 +311,6 @@ namespace UnityEngine
             get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
             set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
         }
-        public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
         public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
     }
 

@@ -157,7 +157,7 @@ namespace UnityEngine
             if (mb.m_destroyed || !mb.gameObject.activeInHierarchy) return;
             foreach (var co in mb.m_coroutines.ToArray())
             {
-                if (co.m_done || co.m_endOfFrame != endOfFrame || (!endOfFrame && (co.m_frame == Time.frameCount || Time.time < co.m_resumeAt))) continue;
+                if (co.m_done || co.m_endOfFrame != endOfFrame || (!endOfFrame && co.m_frame == Time.frameCount)) continue;
                 try { co.Step(); }
                 catch (Exception e) { co.m_done = true; Report(e); }
             }
@@ -171,11 +171,11 @@ namespace UnityEngine
         }
         static Vector2 GuiPoint(Vector2 screen) { return new Vector2(screen.x, Screen.height - screen.y); }
 
-        /// <summary>Key down in the next frame (GetKeyDown, GetKey, a KeyDown event with keyCode), key up in the frame after.</summary>
+        /// <summary>Key down in the next frame (GetKeyDown, a KeyDown event with keyCode), key up in the frame after.</summary>
         public static void PressKey(KeyCode key)
         {
-            Queue(0, ev => { Input.s_down.Add(key); Input.s_held.Add(key); ev.Add(new Event { type = EventType.KeyDown, keyCode = key }); });
-            Queue(1, ev => { Input.s_up.Add(key); Input.s_held.Remove(key); ev.Add(new Event { type = EventType.KeyUp, keyCode = key }); });
+            Queue(0, ev => { Input.s_down.Add(key); ev.Add(new Event { type = EventType.KeyDown, keyCode = key }); });
+            Queue(1, ev => { ev.Add(new Event { type = EventType.KeyUp, keyCode = key }); });
         }
 
         /// <summary>One KeyDown event per character (keyCode None) in the next frame.</summary>
@@ -220,7 +220,6 @@ namespace UnityEngine
         static void ButtonUp(List<Event> ev, int button, Vector2 pos)
         {
             Input.mousePosition = pos;
-            Input.s_mouseUp[button] = true;
             Input.s_mouseHeld[button] = false;
             ev.Add(new Event { type = EventType.MouseUp, button = button, mousePosition = GuiPoint(pos) });
         }

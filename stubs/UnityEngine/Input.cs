@@ -16,27 +16,22 @@ namespace UnityEngine
     /// <summary>This frame's input, as applied by UnityHost.RunFrame.</summary>
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>(), s_held = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
-        internal static readonly bool[] s_mouseDown = new bool[3], s_mouseHeld = new bool[3], s_mouseUp = new bool[3];
+        internal static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
+        internal static readonly bool[] s_mouseDown = new bool[3], s_mouseHeld = new bool[3];
 
         public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return s_held.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && s_mouseDown[button]; }
-        public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && s_mouseHeld[button]; }
-        public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && s_mouseUp[button]; }
         /// <summary>Screen pixels, origin bottom-left.</summary>
         public static Vector3 mousePosition { get; internal set; }
 
         internal static void ClearFrame()
         {
-            s_down.Clear(); s_up.Clear();
-            for (int i = 0; i < 3; i++) { s_mouseDown[i] = false; s_mouseUp[i] = false; }
+            s_down.Clear();
+            for (int i = 0; i < 3; i++) s_mouseDown[i] = false;
         }
         internal static void Reset()
         {
             ClearFrame();
-            s_held.Clear();
             for (int i = 0; i < 3; i++) s_mouseHeld[i] = false;
             mousePosition = Vector3.zero;
         }

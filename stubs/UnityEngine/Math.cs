@@ -176,12 +176,6 @@ namespace UnityEngine
                                this[1, 0] * p.x + this[1, 1] * p.y + this[1, 2] * p.z + this[1, 3],
                                this[2, 0] * p.x + this[2, 1] * p.y + this[2, 2] * p.z + this[2, 3]);
         }
-        public Vector3 MultiplyPoint(Vector3 p)
-        {
-            Vector3 r = MultiplyPoint3x4(p);
-            float w = this[3, 0] * p.x + this[3, 1] * p.y + this[3, 2] * p.z + this[3, 3];
-            return w == 0 || w == 1 ? r : r / w;
-        }
 
         /// <summary>Gauss-Jordan inverse; a singular matrix gives the zero matrix.</summary>
         public Matrix4x4 inverse

@@ -79,20 +79,13 @@ namespace UnityEngine
 
     public class YieldInstruction { }
 
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float m_seconds;
-        public WaitForSeconds(float seconds) { m_seconds = seconds; }
-    }
-
     /// <summary>Resumes after the frame's GUI pass.</summary>
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    /// <summary>A running routine: yield null waits a frame, WaitForSeconds a time, WaitForEndOfFrame the frame's end.</summary>
+    /// <summary>A running routine: yield null waits a frame, WaitForEndOfFrame the frame's end.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         readonly IEnumerator m_routine;
-        internal float m_resumeAt;
         internal int m_frame;
         internal bool m_endOfFrame, m_done;
         internal Coroutine(IEnumerator routine) { m_routine = routine; }
@@ -103,7 +96,6 @@ namespace UnityEngine
             m_frame = Time.frameCount;
             if (!m_routine.MoveNext()) { m_done = true; return; }
             object y = m_routine.Current;
-            m_resumeAt = y is WaitForSeconds w ? Time.time + w.m_seconds : 0;
             m_endOfFrame = y is WaitForEndOfFrame;
         }
     }

@@ -118,9 +118,7 @@ namespace UnityEngine
             return y * width + x;
         }
         public Color GetPixel(int x, int y) { return m_pixels[Index(x, y)]; }
-        public void SetPixel(int x, int y, Color color) { m_pixels[Index(x, y)] = color; }
         public void SetPixels(Color[] colors) { Array.Copy(colors, m_pixels, Math.Min(colors.Length, m_pixels.Length)); }
-        public void Apply() { }
 
         /// <summary>Bilinear over pixel centres; u, v in 0..1 from the bottom-left.</summary>
         public Color GetPixelBilinear(float u, float v)
