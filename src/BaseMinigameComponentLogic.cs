@@ -14,7 +14,8 @@ public abstract class BaseMinigameComponentLogic : GraphicArchitectureComponentL
 
     private bool _minigameFinished;
 
-    public string MinigameEndedSignal
+    /// <summary>The signal sent when a game ends; a minigame with a signal of its own overrides it.</summary>
+    public virtual string MinigameEndedSignal
     {
         get { return _minigameEndedSignal; }
         set

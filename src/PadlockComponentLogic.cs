@@ -136,6 +136,11 @@ public class PadlockComponentLogic : BaseMinigameComponentLogic
             _signalWhenMinigameEnds = value;
         }
     }
+    public override string MinigameEndedSignal
+    {
+        get { return SignalWhenMinigameEnds; }
+        set { SignalWhenMinigameEnds = value; }
+    }
 
     private List<PadlockItemDescriptor> _currentState;
     public List<PadlockItemDescriptor> CurrentState
@@ -309,9 +314,13 @@ public class PadlockComponentLogic : BaseMinigameComponentLogic
 
     private void StartMovement()
     {
-        // With nothing queued, ItemsAreMoving stays false, so an instant click never locks input.
+        // With nothing queued, the move is already done: ItemsAreMoving stays false, so an instant
+        // click never locks input, and the end is checked at once.
         if (PadlockItemsAnimations.Count <= 0)
+        {
+            MovementFinished();
             return;
+        }
         ElapsedTime = 0f;
         ItemsAreMoving = true;
     }

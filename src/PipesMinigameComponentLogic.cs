@@ -394,7 +394,10 @@ public class PipesMinigameComponentLogic : BaseMinigameComponentLogic
     private void StartMovement()
     {
         if (Sum15MinigameAnimations.Count <= 0)
+        {
+            MovementFinished();
             return;
+        }
         ElapsedTime = 0f;
         StonesAreMoving = true;
     }

@@ -428,6 +428,7 @@ public class SimpleSequenceMinigameComponentLogic : BaseMinigameComponentLogic {
     private void StartMovement() {
         // we start the animations
         if (SimpleSequenceAnimations.Count <= 0) {
+            MovementFinished();
             return;
         }
         ElapsedTime = 0.0f;

@@ -394,12 +394,13 @@ public class SumItemsMinigameComponentLogic : BaseMinigameComponentLogic
 
     /// <summary>
     /// Without a queued animation, such as an instant swap with time &lt;= 0, the moving flag stays
-    /// off and MovementFinished never runs.
+    /// off and MovementFinished runs at once.
     /// </summary>
     private void StartMovement()
     {
         if (Sum15MinigameAnimations.Count <= 0)
         {
+            MovementFinished();
             return;
         }
         ElapsedTime = 0;

@@ -80,7 +80,7 @@ public class MinigameTests1 : SceneTest
 
         UnityHost.RunFrames(40);
         Assert.Equal(ending, Identities(logic));
-        Assert.Equal(new[] { Ended }, _signals);
+        Assert.Equal(new[] { "padlockMinigameEnded" }, _signals); // its own signal, not the base's
         Assert.True(logic.MinigameFinished);
     }
 

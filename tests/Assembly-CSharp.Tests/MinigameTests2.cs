@@ -310,6 +310,16 @@ public class MinigameTests2 : SceneTest
     }
 
     [Fact]
+    public void SumItems_InstantWinningSwap_EndsTheGameAtOnce()
+    {
+        SumItemsMinigameComponentLogic logic = SumItems(Build<SwapSequenceMinigameComponent>("swap"), new[] { 2, 1 }, (1, new[] { "p0" }));
+        logic.ObjectClickAction("st0", 0f);
+        logic.ObjectClickAction("st1", 0f);
+        Assert.Equal(Color.green, Indicator(0));
+        Assert.True(Ended);
+    }
+
+    [Fact]
     public void PreHOB_CollectingEveryItem_EndsTheGame()
     {
         PreHOBComponent game = Build<PreHOBComponent>("prehob");
