@@ -51,7 +51,7 @@ public class PreHOBComponentLogic : BaseMinigameComponentLogic
     }
 
     /// <summary>
-    /// Every item is put back to Placed.
+    /// Every item is put back to Placed and its visual shown again.
     /// </summary>
     public override void StartNewMinigameGame()
     {
@@ -60,6 +60,11 @@ public class PreHOBComponentLogic : BaseMinigameComponentLogic
         for (int i = 0; i < ItemObjects.Count; i++)
         {
             ItemStates.Add(PreHOBObjectStateEnum.Placed);
+            PlaneObjectVisual visual = GeneralCommands.Get_PlaneObjectVisual_FromScene(ItemObjects[i].ArchitectureComponentID);
+            if (visual != null)
+            {
+                visual.PlaneObjectHidden = false;
+            }
         }
     }
 

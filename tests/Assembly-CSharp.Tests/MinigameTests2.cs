@@ -344,5 +344,8 @@ public class MinigameTests2 : SceneTest
         logic.ObjectAction("coin", PreHOBObjectActionEnum.CollectItem);
         Assert.False(items[1].ObjectControll.renderer.enabled);
         Assert.True(Ended);
+
+        logic.StartNewMinigameGame();
+        Assert.All(items, i => Assert.True(i.ObjectControll.renderer.enabled));
     }
 }
