@@ -89,12 +89,7 @@ public class PlaneMovieTextureObjectControll : BasePlaneObjectControll
             return;
         if (resultType == SPlugins.MovieTexture.AbstractMovieTextureComponent.ResultType.SUCCEEDED)
         {
-            // SetLooping is called only for true. With false, the player keeps its own looping
-            // setting.
-            if (ShouldLoop)
-            {
-                movieTexturePlayer.SetLooping(ShouldLoop);
-            }
+            movieTexturePlayer.SetLooping(ShouldLoop);
             movieTexturePlayer.Play(OnPlayCompleted);
             // The texture is flagged valid only at the end of the frame after Play. inScene is
             // fixed to true because this runs only after a play-mode load.
