@@ -17,7 +17,7 @@ namespace UnityEngine
             get { return m_material; }
             set { m_material = value; m_ownsMaterial = false; }
         }
-        /// <summary>While playing, the first read copies the shared material and keeps the copy as this renderer's own.</summary>
+        /// <summary>While playing, the first read after an assignment copies the material and keeps the copy as this renderer's own.</summary>
         public Material material
         {
             get
@@ -29,7 +29,7 @@ namespace UnityEngine
                 }
                 return m_material;
             }
-            set { m_material = value; m_ownsMaterial = true; }
+            set { m_material = value; m_ownsMaterial = false; }
         }
     }
 

@@ -214,9 +214,11 @@ public class PlaneObjectTests : PlaneSceneTest
             Assert.Equal((0, FontStyle.Normal), (tm.fontSize, tm.fontStyle));
             var custom = new Material(Fx);
             label.CustomMaterial = custom;
-            Assert.Same(sans.material, c.renderer.material);
+            // While playing the renderer draws with its own copy, so fading it leaves the font's alone.
+            Assert.NotSame(sans.material, c.renderer.material);
+            Assert.Same(sans.material.shader, c.renderer.material.shader);
             label.UseCustomMaterial = true;
-            Assert.Same(custom, c.renderer.material);
+            Assert.Same(Fx, c.renderer.material.shader);
         }
         finally
         {
