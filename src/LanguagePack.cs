@@ -64,8 +64,8 @@ public class LanguagePack
 
     public void LoadFromXmlDocument(XmlDocument xmlDocument)
     {
-        // A missing root element or attribute throws here; the caller catches it and treats the
-        // pack as not loaded.
+        // A missing root element or root attribute throws here; the caller catches it and treats
+        // the pack as not loaded.
         XmlNode language = xmlDocument.SelectSingleNode(Language);
 
         LanguageName = language.Attributes[Name].Value;
@@ -76,13 +76,14 @@ public class LanguagePack
 
         foreach (XmlNode item in itemsToWriteInDatabase)
         {
-            // The first occurrence of a key wins; later duplicates, empty keys and null text are
-            // rejected and only logged.
-            bool added = AddItem(item.Attributes[Key].Value, item.InnerText);
+            // The first occurrence of a key wins; later duplicates, missing or empty keys (such as
+            // on a comment) and null text are rejected and only logged.
+            string key = item.Attributes?[Key]?.Value;
+            bool added = AddItem(key, item.InnerText);
 
             if (!added)
             {
-                Debug.LogWarning("Item with key: " + item.Attributes[Key].Value + " and value:" + item.InnerText 
+                Debug.LogWarning("Item with key: " + key + " and value:" + item.InnerText 
                     + " could not be added. Check for duplicates or chek if key and value are not null.");
             }
         }

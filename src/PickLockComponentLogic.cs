@@ -165,10 +165,12 @@ public class PickLockComponentLogic : BaseMinigameComponentLogic
         temp.cylinderDone = false;
 
         temp.cylinderFromScene = GeneralCommands.Get_PlaneObjectVisual_FromScene(item.cylinderObject.ArchitectureComponentID);
-        // The descriptor is still added when the lookup fails, and Update then reads a null
-        // visual.
+        // When the lookup fails the descriptor is left out, so the game runs with fewer pins.
         if (temp.cylinderFromScene == null)
+        {
             Debug.LogError("Didnt find cylinder from scene!");
+            return null;
+        }
 
         return temp;
     }

@@ -196,8 +196,7 @@ public class PlaneObject : BaseLayerComponent
 	protected override void Start ()
 	{
         base.Start();
-		// Whether to subscribe is decided once, here. OnDestroy unsubscribes based on the flag's
-		// value at destroy time.
+		// Whether to subscribe is decided once, here. OnDestroy always unsubscribes.
 		if (PinchDetection)
 		{
 			InputManager.Instance.RightClicked += Input_RightClicked;
@@ -228,8 +227,9 @@ public class PlaneObject : BaseLayerComponent
 
     protected override void OnDestroy()
     {
-        // Unsubscribing is skipped when the input manager instance is already gone.
-        if (!InputManager.InstanceIsNull() && PinchDetection)
+        // Unsubscribing is skipped when the input manager instance is already gone. It does not
+        // depend on PinchDetection, which may have been switched off since Start.
+        if (!InputManager.InstanceIsNull())
             InputManager.Instance.RightClicked -= Input_RightClicked;
         base.OnDestroy();
     }

@@ -57,6 +57,14 @@ public class InputAndHintsTests : PlaneSceneTest
         GameVisualisationManager.Instance.MouseInputEnabled = false;
         ClickAt(1, 0, 0);
         Assert.Single(log);
+
+        // Switching pinch off before the object goes still unsubscribes it.
+        GameVisualisationManager.Instance.MouseInputEnabled = true;
+        lamp.PinchDetection = false;
+        Object.Destroy(lamp.gameObject);
+        ClickAt(1, 0, 0);
+        Assert.Single(log);
+        Assert.Empty(UnityHost.Exceptions);
     }
 
     static ParticleSystem Particle(string name)

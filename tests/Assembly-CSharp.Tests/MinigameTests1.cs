@@ -130,7 +130,10 @@ public class MinigameTests1 : SceneTest
             planes[i].LayerComponentCoord = new Vector2(10f * i, start[i]);
             logic.PickLockPairDescriptors.Add(new PickLockDescriptor { cylinderObject = planes[i], itemID = "pin" + i, fallSpeed = 6f, downCoors = new Vector2(0f, 40f), upCoords = new Vector2(0f, 5f) });
         }
+        // A pin whose cylinder is not in the scene is left out.
+        logic.PickLockPairDescriptors.Add(new PickLockDescriptor { cylinderObject = Build<PlaneTextureObject>("ghost"), itemID = "ghost" });
         Activate(logic);
+        Assert.Equal(2, logic.PickLockCurrentDescriptors.Count);
 
         // Pin 0 rests on its lower mark, pin 1 falls toward it.
         Assert.Equal(40f, planes[0].LayerComponentCoord.y);

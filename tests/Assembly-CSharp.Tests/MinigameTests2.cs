@@ -99,6 +99,20 @@ public class MinigameTests2 : SceneTest
     }
 
     [Fact]
+    public void SimpleSequence_InstantSegments_EndTheGameOnTheLastPress()
+    {
+        SimpleSequenceMinigameComponentLogic logic = SimpleSequence(out PlaneTextureObject[] b, out _, out _);
+        logic.ButtonAnimationDuration = 0f;
+        logic.ButtonControllAnimationDuration = 0f;
+        foreach (string id in new[] { "b1", "b2", "b0" })
+        {
+            logic.SequenceSegmentAction(id);
+        }
+        Assert.All(b, v => Assert.Equal(1f, v.PlaneObjectAlpha));
+        Assert.True(Ended);
+    }
+
+    [Fact]
     public void SimpleSequence_PressOutOfOrder_ResetsAllWithOverload()
     {
         AudioClip overloadSound = Sound("overload");

@@ -223,7 +223,8 @@ public class ProfileTests : SceneTest
         Assert.Equal("Input key is null or empty", pack.GetItem(""));
         Assert.Equal("Key: c is not in current language pack.", pack.GetItem("c"));
 
-        document.LoadXml("<language name=\"EN\" title=\"English\"><i>no key</i></language>");
-        Assert.ThrowsAny<Exception>(() => new LanguagePack(document));
+        // A comment or an entry without a key is skipped; the rest of the pack still loads.
+        document.LoadXml("<language name=\"EN\" title=\"English\"><!-- note --><i>no key</i><i key=\"c\">third</i></language>");
+        Assert.Equal("third", new LanguagePack(document).GetItem("c"));
     }
 }
