@@ -174,8 +174,8 @@ public abstract class BaseLayerComponent : BaseArchitectureComponent
         get { return _layerComponentRotation; }
         set {
             _layerComponentRotation = value;
-            // Rotation is only about Z, as the game is 2D.
-            transform.rotation = Quaternion.Euler(0, 0, _layerComponentRotation);
+            // Rotation is only about Z, as the game is 2D. Like the position, it is local to the parent.
+            transform.localRotation = Quaternion.Euler(0, 0, _layerComponentRotation);
         }
     }
 

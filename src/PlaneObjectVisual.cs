@@ -95,7 +95,7 @@ public abstract class PlaneObjectVisual : PlaneObject
 			_planeObjectScale = new Vector2(Mathf.Max(0f, value.x), Mathf.Max(0f, value.y));
 			if (ObjectControll != null)
 			{
-				ObjectControll.NewLayerSize(LayerComponentSize, value);
+				ObjectControll.NewLayerSize(LayerComponentSize, _planeObjectScale);
 			}
 
 			// The collider is resized after every scale change so the hit area follows the visible

@@ -309,6 +309,9 @@ public class SimpleSequenceMinigameComponentLogic : BaseMinigameComponentLogic {
                 }
             }
         }
+        // fades still running from the last game would overwrite the reset alphas
+        AnimationsAreMoving = false;
+        SimpleSequenceAnimations.Clear();
         // create a copy from starting state
         SequenceCounter = 0;
         CopyStartingStateToCurrentState();

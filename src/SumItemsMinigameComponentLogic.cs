@@ -329,6 +329,8 @@ public class SumItemsMinigameComponentLogic : BaseMinigameComponentLogic
             SumItemsMinigameSumSequenceDescriptor copy = new SumItemsMinigameSumSequenceDescriptor();
             copy.ID = seqDesc.ID;
             copy.ValueForFinish = seqDesc.ValueForFinish;
+            copy.ColorON = seqDesc.ColorON;
+            copy.ColorOFF = seqDesc.ColorOFF;
             // The slot ID list is shared with the starting descriptor, not copied.
             copy.SlotIDs = seqDesc.SlotIDs;
             if (seqDesc.Indicator != null)
