@@ -178,16 +178,16 @@ public class PipesMinigameComponentLogic : BaseMinigameComponentLogic
     /// <summary>
     /// Animations of the current click, all timed from one shared ElapsedTime.
     /// </summary>
-    private List<PipesMinigamePipeAnimation> _sum15MinigameAnimations = new List<PipesMinigamePipeAnimation>();
-    public List<PipesMinigamePipeAnimation> Sum15MinigameAnimations
+    private List<PipesMinigamePipeAnimation> _pipeAnimations = new List<PipesMinigamePipeAnimation>();
+    public List<PipesMinigamePipeAnimation> PipeAnimations
     {
         get
         {
-            if (_sum15MinigameAnimations == null)
-                _sum15MinigameAnimations = new List<PipesMinigamePipeAnimation>();
-            return _sum15MinigameAnimations;
+            if (_pipeAnimations == null)
+                _pipeAnimations = new List<PipesMinigamePipeAnimation>();
+            return _pipeAnimations;
         }
-        private set { _sum15MinigameAnimations = value; }
+        private set { _pipeAnimations = value; }
     }
 
     private float _elapsedTime;
@@ -198,12 +198,12 @@ public class PipesMinigameComponentLogic : BaseMinigameComponentLogic
         private set { _elapsedTime = value; }
     }
 
-    private bool _stonesAreMoving;
+    private bool _pipesAreMoving;
 
-    public bool StonesAreMoving
+    public bool PipesAreMoving
     {
-        get { return _stonesAreMoving; }
-        private set { _stonesAreMoving = value; }
+        get { return _pipesAreMoving; }
+        private set { _pipesAreMoving = value; }
     }
 
     public override void Start()
@@ -216,37 +216,37 @@ public class PipesMinigameComponentLogic : BaseMinigameComponentLogic
     {
         base.Update();
 
-        if (StonesAreMoving == false)
+        if (PipesAreMoving == false)
             return;
 
         ElapsedTime += Time.deltaTime;
 
-        for (int i = 0; i < Sum15MinigameAnimations.Count; i++)
+        for (int i = 0; i < PipeAnimations.Count; i++)
         {
-            if (Sum15MinigameAnimations[i] == null)
+            if (PipeAnimations[i] == null)
                 continue;
 
-            if (Sum15MinigameAnimations[i].DoneFlag == true)
+            if (PipeAnimations[i].DoneFlag == true)
                 continue;
 
 
             float animationPhase = 0f;
             // A zero duration counts as finished to avoid dividing by zero.
-            if (Sum15MinigameAnimations[i].Time == 0f)
+            if (PipeAnimations[i].Time == 0f)
                 animationPhase = 1f;
             else
-                animationPhase = Mathf.Clamp01(ElapsedTime / Sum15MinigameAnimations[i].Time);
+                animationPhase = Mathf.Clamp01(ElapsedTime / PipeAnimations[i].Time);
 
-            MovingAlg(Sum15MinigameAnimations[i].PlaneObjectVisual, 
-                                    Sum15MinigameAnimations[i].StartRotation, 
-                                    Sum15MinigameAnimations[i].EndRotation, 
+            MovingAlg(PipeAnimations[i].PlaneObjectVisual, 
+                                    PipeAnimations[i].StartRotation, 
+                                    PipeAnimations[i].EndRotation, 
                                     animationPhase);
 
             if (animationPhase == 1f)
-                Sum15MinigameAnimations[i].DoneFlag = true;
+                PipeAnimations[i].DoneFlag = true;
         }
 
-        if (AllSwapStonesAnimationsDone())
+        if (AllPipeAnimationsDone())
         {
             MovementFinished();
 
@@ -321,9 +321,9 @@ public class PipesMinigameComponentLogic : BaseMinigameComponentLogic
         return true;
     }
 
-    private bool AllSwapStonesAnimationsDone()
+    private bool AllPipeAnimationsDone()
     {
-        foreach (var item in Sum15MinigameAnimations)
+        foreach (var item in PipeAnimations)
         {
             if (item == null)
                 continue;
@@ -355,20 +355,20 @@ public class PipesMinigameComponentLogic : BaseMinigameComponentLogic
                 // Stops copying at the first invalid entry, so later pipes are dropped too.
                 return;
             }
-            PipesMinigameDescriptor temp = new PipesMinigameDescriptor();
+            PipesMinigameDescriptor copy = new PipesMinigameDescriptor();
 
-            temp.ID = item.ID;
-            temp.CheckFinalRotation = item.CheckFinalRotation;
-            temp.FinalRotation = item.FinalRotation;
-            temp.IsStraightPipe = item.IsStraightPipe;
+            copy.ID = item.ID;
+            copy.CheckFinalRotation = item.CheckFinalRotation;
+            copy.FinalRotation = item.FinalRotation;
+            copy.IsStraightPipe = item.IsStraightPipe;
 
             if (item.VisualObject != null)
             {
                 // The scene instance is stored so rotations apply to the visible object.
-                temp.VisualObject = GeneralCommands.Get_PlaneObjectVisual_FromScene(item.VisualObject.ArchitectureComponentID);
+                copy.VisualObject = GeneralCommands.Get_PlaneObjectVisual_FromScene(item.VisualObject.ArchitectureComponentID);
             }
 
-            CurrentState.Add(temp);
+            CurrentState.Add(copy);
         }
     }
 
@@ -386,20 +386,20 @@ public class PipesMinigameComponentLogic : BaseMinigameComponentLogic
 
     private void MovementFinished()
     {
-        StonesAreMoving = false;
-        Sum15MinigameAnimations.Clear();
+        PipesAreMoving = false;
+        PipeAnimations.Clear();
         CheckForEndgame();
     }
 
     private void StartMovement()
     {
-        if (Sum15MinigameAnimations.Count <= 0)
+        if (PipeAnimations.Count <= 0)
         {
             MovementFinished();
             return;
         }
         ElapsedTime = 0f;
-        StonesAreMoving = true;
+        PipesAreMoving = true;
     }
 
     private void AddToMovement(PlaneObjectVisual visualObject, float rotationValue, float time)
@@ -413,7 +413,7 @@ public class PipesMinigameComponentLogic : BaseMinigameComponentLogic
         {
             // The start angle is read now, so the end angle is current plus the step, for example
             // 315 to 360.
-            Sum15MinigameAnimations.Add(new PipesMinigamePipeAnimation(visualObject, 
+            PipeAnimations.Add(new PipesMinigamePipeAnimation(visualObject, 
                                                                         visualObject.LayeComponentRotation,
                                                                         visualObject.LayeComponentRotation + rotationValue, 
                                                                         time));
@@ -452,12 +452,12 @@ public class PipesMinigameComponentLogic : BaseMinigameComponentLogic
     public void ObjectClickAction(string ID, float time)
     {
         // Clicks are ignored while a rotation is still running.
-        if (StonesAreMoving)
+        if (PipesAreMoving)
             return;
-        PipesMinigameDescriptor pair = FindDescriptorByObjectID(ID);
-        if (pair == null)
+        PipesMinigameDescriptor descriptor = FindDescriptorByObjectID(ID);
+        if (descriptor == null)
             return;
-        AddToMovement(pair.VisualObject, RotationValue ,time);
+        AddToMovement(descriptor.VisualObject, RotationValue ,time);
         // The turn sound plays even for instant moves, unlike the move sound.
         AudioManager.PlaySound(TurnSoundItem);
         StartMovement();
