@@ -270,9 +270,9 @@ public abstract class BaseLayerComponent : BaseArchitectureComponent
     /// </summary>
     private void NewComponentSize()
     {
-        foreach (BaseLayerComponent children in LayerSystemCache.SceneChildren)
+        foreach (BaseLayerComponent child in LayerSystemCache.SceneChildren)
         {
-            children.CalculateXYPositionRelativeToParentSize();
+            child.CalculateXYPositionRelativeToParentSize();
         }
     }
 

@@ -36,7 +36,7 @@ public class PickLockComponentLogic : BaseMinigameComponentLogic
     [SerializeField]
     private List<PickLockDescriptor> _pickLockDescriptors = new List<PickLockDescriptor>();
 
-    public List<PickLockDescriptor> PickLockPairDescriptors
+    public List<PickLockDescriptor> PickLockDescriptors
     {
         get
         {
@@ -138,7 +138,7 @@ public class PickLockComponentLogic : BaseMinigameComponentLogic
         base.StartNewMinigameGame();
 
         PickLockCurrentDescriptors.Clear();
-        foreach (PickLockDescriptor p in PickLockPairDescriptors)
+        foreach (PickLockDescriptor p in PickLockDescriptors)
         {
             if (p == null)
                 continue;
@@ -148,10 +148,10 @@ public class PickLockComponentLogic : BaseMinigameComponentLogic
             if (HasNeccessaryDescriptorFields(p) == false)////to prevent , when descriptor is missing IDs 
                 continue;
 
-            PickLockCurrentDescriptor temp = CreateNewCurrentDescriptor(p);
+            PickLockCurrentDescriptor currentDescriptor = CreateNewCurrentDescriptor(p);
 
-            if (temp != null)
-                PickLockCurrentDescriptors.Add(temp);
+            if (currentDescriptor != null)
+                PickLockCurrentDescriptors.Add(currentDescriptor);
         }
     }
 
@@ -160,19 +160,19 @@ public class PickLockComponentLogic : BaseMinigameComponentLogic
         if (item == null)
             return null;
 
-        PickLockCurrentDescriptor temp = new PickLockCurrentDescriptor();
-        temp.picklockdescriptor = item;
-        temp.cylinderDone = false;
+        PickLockCurrentDescriptor currentDescriptor = new PickLockCurrentDescriptor();
+        currentDescriptor.picklockdescriptor = item;
+        currentDescriptor.cylinderDone = false;
 
-        temp.cylinderFromScene = GeneralCommands.Get_PlaneObjectVisual_FromScene(item.cylinderObject.ArchitectureComponentID);
+        currentDescriptor.cylinderFromScene = GeneralCommands.Get_PlaneObjectVisual_FromScene(item.cylinderObject.ArchitectureComponentID);
         // When the lookup fails the descriptor is left out, so the game runs with fewer pins.
-        if (temp.cylinderFromScene == null)
+        if (currentDescriptor.cylinderFromScene == null)
         {
             Debug.LogError("Didnt find cylinder from scene!");
             return null;
         }
 
-        return temp;
+        return currentDescriptor;
     }
 
     public void CylinderClick(string componentID)

@@ -210,13 +210,13 @@ public class SumItemsMinigameComponentLogic : BaseMinigameComponentLogic
     /// </summary>
     private bool AllSwapStonesAnimationsDone()
     {
-        foreach (Sum15MinigameAnimation obj in Sum15MinigameAnimations)
+        foreach (Sum15MinigameAnimation animation in Sum15MinigameAnimations)
         {
-            if (obj == null)
+            if (animation == null)
             {
                 continue;
             }
-            if (!obj.DoneFlag)
+            if (!animation.DoneFlag)
             {
                 return false;
             }

@@ -128,10 +128,10 @@ public class MinigameTests1 : SceneTest
         for (int i = 0; i < 2; i++)
         {
             planes[i].LayerComponentCoord = new Vector2(10f * i, start[i]);
-            logic.PickLockPairDescriptors.Add(new PickLockDescriptor { cylinderObject = planes[i], itemID = "pin" + i, fallSpeed = 6f, downCoors = new Vector2(0f, 40f), upCoords = new Vector2(0f, 5f) });
+            logic.PickLockDescriptors.Add(new PickLockDescriptor { cylinderObject = planes[i], itemID = "pin" + i, fallSpeed = 6f, downCoors = new Vector2(0f, 40f), upCoords = new Vector2(0f, 5f) });
         }
         // A pin whose cylinder is not in the scene is left out.
-        logic.PickLockPairDescriptors.Add(new PickLockDescriptor { cylinderObject = Build<PlaneTextureObject>("ghost"), itemID = "ghost" });
+        logic.PickLockDescriptors.Add(new PickLockDescriptor { cylinderObject = Build<PlaneTextureObject>("ghost"), itemID = "ghost" });
         Activate(logic);
         Assert.Equal(2, logic.PickLockCurrentDescriptors.Count);
 
