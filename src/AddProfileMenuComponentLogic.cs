@@ -120,10 +120,10 @@ public class AddProfileMenuComponentLogic : WithGUIElementsComponentLogic
             {
                 // The receiver is looked up again by its ID in the current scene, and the signal
                 // goes only to the instance found there.
-                BaseArchitectureComponent tempReceiver = GeneralCommands.Get_BaseArchitectureComponent_FromScene((OnEnterSignalReceiver).ArchitectureComponentID);
-                if (tempReceiver != null)
+                BaseArchitectureComponent sceneReceiver = GeneralCommands.Get_BaseArchitectureComponent_FromScene((OnEnterSignalReceiver).ArchitectureComponentID);
+                if (sceneReceiver != null)
                 {
-                    tempReceiver.ArchitectureComponentLogic.NewEvent(new SignalEvent(this, OnEnterSignal));
+                    sceneReceiver.ArchitectureComponentLogic.NewEvent(new SignalEvent(this, OnEnterSignal));
                 }
             }
         }

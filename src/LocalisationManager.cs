@@ -194,11 +194,9 @@ public class LocalisationManager : MonoSingleton<LocalisationManager>
         {
             xmlDocument.LoadXml(xmlFile.text);
 
-            LanguagePack newLanguagePack = new LanguagePack(xmlDocument);
- 
             // The new pack is assigned only after it parsed fully, so a parse failure never leaves
             // a half-filled pack current.
-            CurrentLanguagePack = newLanguagePack;
+            CurrentLanguagePack = new LanguagePack(xmlDocument);
         }
         catch
         {

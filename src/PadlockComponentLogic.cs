@@ -360,22 +360,22 @@ public class PadlockComponentLogic : BaseMinigameComponentLogic
         // Both visuals are looked up again by ID so the scene instances are animated, not the
         // descriptor references.
         ComponentManager.RetrievePlaneObject(visualObject1.ArchitectureComponentID, out planeObject);
-        PlaneObjectVisual path1 = planeObject as PlaneObjectVisual;
-        if (path1 == null)
+        PlaneObjectVisual sceneVisual1 = planeObject as PlaneObjectVisual;
+        if (sceneVisual1 == null)
             return;
 
         ComponentManager.RetrievePlaneObject(visualObject2.ArchitectureComponentID, out planeObject);
 
-        PlaneObjectVisual path2 = planeObject as PlaneObjectVisual;
+        PlaneObjectVisual sceneVisual2 = planeObject as PlaneObjectVisual;
 
-        if (path2 == null)
+        if (sceneVisual2 == null)
             return;//zeby se nespamovalo
 
         // Without a positive time the fade is applied fully now and nothing is queued.
         if (time > 0f)//jinak je to rovnou nastaveny
-            PadlockItemsAnimations.Add(new PadlockItemAnimation(path1, path2, time));
+            PadlockItemsAnimations.Add(new PadlockItemAnimation(sceneVisual1, sceneVisual2, time));
         else
-            PadlockItemAnimationAlg(path1, path2, 1f);
+            PadlockItemAnimationAlg(sceneVisual1, sceneVisual2, 1f);
 
             
     }

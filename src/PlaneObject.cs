@@ -176,18 +176,18 @@ public class PlaneObject : BaseLayerComponent
     /// </summary>
     public virtual void OnDrawGizmos()
     {
-        Matrix4x4 rotationMatrix = Matrix4x4.TRS(-LayerComponentCoordOffset + (CustomizedBoxCollider ? CustomBoxColliderOffset : Vector2.zero), Quaternion.identity, Vector3.one);
-        Matrix4x4 localTranformBYopRotation = Matrix4x4.TRS(Vector3.zero, transform.rotation, Vector3.one);
-        Matrix4x4 localTranformMatrix = Matrix4x4.TRS(transform.position, Quaternion.identity, Vector3.one);
+        Matrix4x4 offsetMatrix = Matrix4x4.TRS(-LayerComponentCoordOffset + (CustomizedBoxCollider ? CustomBoxColliderOffset : Vector2.zero), Quaternion.identity, Vector3.one);
+        Matrix4x4 rotationMatrix = Matrix4x4.TRS(Vector3.zero, transform.rotation, Vector3.one);
+        Matrix4x4 positionMatrix = Matrix4x4.TRS(transform.position, Quaternion.identity, Vector3.one);
         if (CollisionDetection && GetCorrectColliderEnabledValue())
         {
-            Gizmos.matrix = localTranformMatrix * localTranformBYopRotation * rotationMatrix; 
+            Gizmos.matrix = positionMatrix * rotationMatrix * offsetMatrix; 
             Gizmos.color = Color.yellow;
             Gizmos.DrawWireCube(Vector3.zero, ((BoxCollider)collider).size);
         }
         if (CollisionDetection && !GetCorrectColliderEnabledValue())
         {
-            Gizmos.matrix = localTranformMatrix * localTranformBYopRotation * rotationMatrix; 
+            Gizmos.matrix = positionMatrix * rotationMatrix * offsetMatrix; 
             Gizmos.color = Color.grey;
             Gizmos.DrawWireCube(Vector3.zero, ((BoxCollider)collider).size);
         }
@@ -263,20 +263,17 @@ public class PlaneObject : BaseLayerComponent
 	
 	public virtual void MouseClick(MouseClickType type)
 	{
-		MouseClickLogicEvent newEvent = new MouseClickLogicEvent(ArchitectureComponentLogic, type);
-        ArchitectureComponentLogic.NewEvent(newEvent);
+        ArchitectureComponentLogic.NewEvent(new MouseClickLogicEvent(ArchitectureComponentLogic, type));
 	}
 	
 	public virtual void MouseEnter()
 	{
-		MouseEnterLogicEvent newEvent = new MouseEnterLogicEvent(ArchitectureComponentLogic);
-        ArchitectureComponentLogic.NewEvent(newEvent);
+        ArchitectureComponentLogic.NewEvent(new MouseEnterLogicEvent(ArchitectureComponentLogic));
 	}
 	
 	public virtual void MouseLeave()
 	{
-		MouseLeaveLogicEvent newEvent = new MouseLeaveLogicEvent(ArchitectureComponentLogic);
-        ArchitectureComponentLogic.NewEvent(newEvent);
+        ArchitectureComponentLogic.NewEvent(new MouseLeaveLogicEvent(ArchitectureComponentLogic));
 	}
 	#endregion PUBLIC METHODS
 	
