@@ -245,9 +245,7 @@ public abstract class BaseArchitectureComponent : MonoBehaviour
         }
 
         // The ID is the storage key; components with the same ID share saved data.
-        string[] dataHolders = MonoSingleton<ProfileManager>.Instance.LoadObjectData(ArchitectureComponentID);
-
-        LoadObjectFromSavedData(dataHolders);
+        LoadObjectFromSavedData(MonoSingleton<ProfileManager>.Instance.LoadObjectData(ArchitectureComponentID));
     }
 
     /// <summary>

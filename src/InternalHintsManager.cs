@@ -150,8 +150,7 @@ public class InternalHintsManager : MonoSingleton<InternalHintsManager>
 
         // If no descriptor matches the current node, including a null current node with no
         // null-keyed descriptor, the iteration shows nothing.
-        SceneDefinitionGraphNode currentSceneGraph = SourceGraph.CurrentSceneDefinitionNode; ;
-        InternalHintDescriptor currentInternalHintDesc = FindInternalHintDescByGraphNode(currentSceneGraph);
+        InternalHintDescriptor currentInternalHintDesc = FindInternalHintDescByGraphNode(SourceGraph.CurrentSceneDefinitionNode);
 
         if (currentInternalHintDesc == null)
         {
@@ -167,7 +166,7 @@ public class InternalHintsManager : MonoSingleton<InternalHintsManager>
         // be cleared before refilling.
         PlaneObjectList.Clear();
 
-        PlaneObject nextCandidate = null;
+        PlaneObject sceneObject = null;
         foreach (var candidate in currentInternalHintDesc.PlaneObjectsList)
         {
             if (candidate == null)
@@ -177,17 +176,17 @@ public class InternalHintsManager : MonoSingleton<InternalHintsManager>
 
             // Objects the component manager cannot resolve are skipped, as are hidden or disabled
             // objects and those on disabled or invisible layers.
-            if (ComponentManager.RetrievePlaneObject(candidate.ArchitectureComponentID, out nextCandidate))
+            if (ComponentManager.RetrievePlaneObject(candidate.ArchitectureComponentID, out sceneObject))
             {
-                if (nextCandidate.PlaneObjectHidden || 
-                    !nextCandidate.PlaneObjectEnabled 
-                    || !nextCandidate.LayerEnabled || 
-                    !nextCandidate.LayerVisible)
+                if (sceneObject.PlaneObjectHidden || 
+                    !sceneObject.PlaneObjectEnabled 
+                    || !sceneObject.LayerEnabled || 
+                    !sceneObject.LayerVisible)
                 {
                     continue;
                 }
 
-                PlaneObjectList.Add(nextCandidate);
+                PlaneObjectList.Add(sceneObject);
             }
         }
 
@@ -254,9 +253,7 @@ public class InternalHintsManager : MonoSingleton<InternalHintsManager>
         
             // Guarantees at most one descriptor per scene node; existing descriptors keep their
             // plane object lists.
-            InternalHintDescriptor foundable = FindInternalHintDescByGraphNode(castedNode);
-
-            if (foundable == null)
+            if (FindInternalHintDescByGraphNode(castedNode) == null)
             {
                 InternalHintsDescriptors.Add(new InternalHintDescriptor(castedNode));
             }
@@ -266,11 +263,11 @@ public class InternalHintsManager : MonoSingleton<InternalHintsManager>
     /// <summary>
     /// Linear search by reference; returns the first match or null.
     /// </summary>
-    private InternalHintDescriptor FindInternalHintDescByGraphNode(SceneDefinitionGraphNode from)
+    private InternalHintDescriptor FindInternalHintDescByGraphNode(SceneDefinitionGraphNode graphNode)
     {
         foreach (var descritpor in InternalHintsDescriptors)
         {
-            if (descritpor.SceneDefGraphNode == from)
+            if (descritpor.SceneDefGraphNode == graphNode)
             {
                 return descritpor;
             }

@@ -72,16 +72,12 @@ public class LanguagePack
 
         LanguageTitle = language.Attributes[Title].Value;
 
-        XmlNodeList itemsToWriteInDatabase = language.ChildNodes;
-
-        foreach (XmlNode item in itemsToWriteInDatabase)
+        foreach (XmlNode item in language.ChildNodes)
         {
             // The first occurrence of a key wins; later duplicates, missing or empty keys (such as
             // on a comment) and null text are rejected and only logged.
             string key = item.Attributes?[Key]?.Value;
-            bool added = AddItem(key, item.InnerText);
-
-            if (!added)
+            if (!AddItem(key, item.InnerText))
             {
                 Debug.LogWarning("Item with key: " + key + " and value:" + item.InnerText 
                     + " could not be added. Check for duplicates or chek if key and value are not null.");

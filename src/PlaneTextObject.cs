@@ -71,7 +71,7 @@ public class PlaneTextObject : PlaneObjectVisual
 		var sb = new StringBuilder(sourceText);
 		try
 		{
-			var nullChar = '\n';
+			var lineBreak = '\n';
 			int currentLineLength = 0;
 			int spacelessLineLength = 0;
 			int lastSpaceIndex = -1;
@@ -85,7 +85,7 @@ public class PlaneTextObject : PlaneObjectVisual
 
 					if (currentLineLength >= lineLimit)
 					{
-						sb.Replace(' ', nullChar, i, 1);
+						sb.Replace(' ', lineBreak, i, 1);
 						lastSpaceIndex = -1;
 						currentLineLength = 0;
 						spacelessLineLength = 0;
@@ -95,7 +95,7 @@ public class PlaneTextObject : PlaneObjectVisual
 						lastSpaceIndex = i;
 					}
 				}
-				else if (sourceText[i] == nullChar)
+				else if (sourceText[i] == lineBreak)
 				{
 					// An existing line break starts a new line count.
 					lastSpaceIndex = -1;
@@ -115,7 +115,7 @@ public class PlaneTextObject : PlaneObjectVisual
 					// characters typed after that space, so counting continues from that number.
 					if (currentLineLength >= lineLimit && lastSpaceIndex != -1)
 					{
-						sb.Replace(' ', nullChar, lastSpaceIndex, 1);
+						sb.Replace(' ', lineBreak, lastSpaceIndex, 1);
 						currentLineLength = spacelessLineLength;
 						lastSpaceIndex = -1;
 						spacelessLineLength = 0;
@@ -166,15 +166,13 @@ public class PlaneTextObject : PlaneObjectVisual
 		get { return _useNewLineFill; } 
 		set
 		{
-			var newValue = value;
-
 			// An unchanged value returns early, so the text is not rebuilt.
-			if (_useNewLineFill == newValue)
+			if (_useNewLineFill == value)
 			{
 				return;
 			}
 
-			_useNewLineFill = newValue;
+			_useNewLineFill = value;
 
 			if (ObjectControll as PlaneTextObjectControll != null)
 			{

@@ -294,14 +294,14 @@ public class SimpleSequenceMinigameComponentLogic : BaseMinigameComponentLogic {
         if (OverloadPlaneObject == null) {
             Debug.LogWarning("Overload PlaneObject cannto be null!");
         } else {
-            BaseArchitectureComponent find;
+            BaseArchitectureComponent overloadComponent;
             // The serialized reference is swapped for the instance the ComponentManager finds by
             // ID. Without it the overload indicator is simply never animated, because
             // AddToMovement ignores null.
-            if (!ComponentManager.RetrieveAnyObject(OverloadPlaneObject.ArchitectureComponentID, out find)) {
+            if (!ComponentManager.RetrieveAnyObject(OverloadPlaneObject.ArchitectureComponentID, out overloadComponent)) {
                 Debug.LogWarning("OverloadPlaneObject is not part of the scene! " + OverloadPlaneObject.ArchitectureComponentID);
             } else {
-                PlaneObjectVisual visualItem = find as PlaneObjectVisual;
+                PlaneObjectVisual visualItem = overloadComponent as PlaneObjectVisual;
                 if (visualItem == null) {
                     Debug.LogWarning("OverloadPlaneObject cannot change alpha!");
                 } else {
@@ -329,25 +329,25 @@ public class SimpleSequenceMinigameComponentLogic : BaseMinigameComponentLogic {
         newDescriptor.ActiveValue = false;
         newDescriptor.SequenceOrder = desc.SequenceOrder;
         // fetch the components from the scene and put them on in the list
-        BaseArchitectureComponent findHelper;
+        BaseArchitectureComponent sceneComponent;
         // A descriptor whose button or controll object is missing from the scene, or is not a
         // PlaneObjectVisual, is left out entirely. Its SequenceOrder then becomes unreachable.
-        if (!ComponentManager.RetrieveAnyObject(desc.ButtonObject.ArchitectureComponentID, out findHelper)) {
+        if (!ComponentManager.RetrieveAnyObject(desc.ButtonObject.ArchitectureComponentID, out sceneComponent)) {
             Debug.Log("ButtonObject decribed in descriptor is not part of the scene! " + desc.ButtonObject.ArchitectureComponentID);
             return;
         }
-        PlaneObjectVisual visualItem = findHelper as PlaneObjectVisual;
+        PlaneObjectVisual visualItem = sceneComponent as PlaneObjectVisual;
         if (visualItem == null) {
             Debug.Log("ButtonObject described in descriptor cannot change alpha!");
             return;
         }
         newDescriptor.ButtonObject = visualItem;
 
-        if (!ComponentManager.RetrieveAnyObject(desc.ControllObject.ArchitectureComponentID, out findHelper)) {
+        if (!ComponentManager.RetrieveAnyObject(desc.ControllObject.ArchitectureComponentID, out sceneComponent)) {
             Debug.Log("ControllObject decribed in descriptor is not part of the scene! " + desc.ControllObject.ArchitectureComponentID);
             return;
         }
-        visualItem = findHelper as PlaneObjectVisual;
+        visualItem = sceneComponent as PlaneObjectVisual;
         if (visualItem == null) {
             Debug.Log("ControllObject described in descriptor cannot change alpha!");
             return;
@@ -411,8 +411,7 @@ public class SimpleSequenceMinigameComponentLogic : BaseMinigameComponentLogic {
         if (alphaCurve == null) {
             return;
         }
-        float newAlpha = alphaCurve.Evaluate(animationPhase);
-        visual.PlaneObjectAlpha = newAlpha;
+        visual.PlaneObjectAlpha = alphaCurve.Evaluate(animationPhase);
     }
     /// <summary> Adding an animation to a list. If the time
     /// to reach the target zero, it will be set the alpha immediately. </summary> 
