@@ -13,7 +13,7 @@ public class ProfileBonusStoryFlagQueryLogicOrder : BaseGUILogicOrder
 
 	#region Public Properties
 
-	public bool DifficultySetFlag
+	public bool BonusStoryFlag
 	{
 		get { return _difficultySetFlag; }
 		set { _difficultySetFlag = value; }
@@ -49,7 +49,7 @@ public class ProfileBonusStoryFlagQueryLogicOrder : BaseGUILogicOrder
 	{
 		// S0 when BonusStoryCompleted equals the configured value, S1 otherwise; with the field
 		// false, S0 fires for a profile that has not completed it.
-		if (MonoSingleton<ProfileManager>.Instance.ActiveProfile.BonusStoryCompleted == DifficultySetFlag)
+		if (MonoSingleton<ProfileManager>.Instance.ActiveProfile.BonusStoryCompleted == BonusStoryFlag)
 		{
 			_result = NodeSlotsFlags.S0;
 		}
@@ -85,7 +85,7 @@ public class ProfileBonusStoryFlagQueryLogicOrder : BaseGUILogicOrder
 		newOrder.AvailableSignalsIN = AvailableSignalsIN;
 		newOrder.AvailableSignalsOUT = AvailableSignalsOUT;
 
-		newOrder.DifficultySetFlag = DifficultySetFlag;
+		newOrder.BonusStoryFlag = BonusStoryFlag;
 
 		return newOrder;
 	}

@@ -13,7 +13,7 @@ public class ProfileInvLockFlagQueryLogicOrder : BaseGUILogicOrder
 
 	#region Public Properties
 
-	public bool DifficultySetFlag
+	public bool InvLockFlag
 	{
 		get { return _difficultySetFlag; }
 		set { _difficultySetFlag = value; }
@@ -48,7 +48,7 @@ public class ProfileInvLockFlagQueryLogicOrder : BaseGUILogicOrder
 	public override void OrderExecutionStart(float timeStart, NodeSlotsFlags signalINFlags, ArchitectureComponentLogic logic)
 	{
 		// S0 when InventoryLocked equals the configured value, S1 otherwise.
-		if (MonoSingleton<ProfileManager>.Instance.ActiveProfile.InventoryLocked == DifficultySetFlag)
+		if (MonoSingleton<ProfileManager>.Instance.ActiveProfile.InventoryLocked == InvLockFlag)
 		{
 			_result = NodeSlotsFlags.S0;
 		}
@@ -81,7 +81,7 @@ public class ProfileInvLockFlagQueryLogicOrder : BaseGUILogicOrder
 		newOrder.AvailableSignalsIN = AvailableSignalsIN;
 		newOrder.AvailableSignalsOUT = AvailableSignalsOUT;
 
-		newOrder.DifficultySetFlag = DifficultySetFlag;
+		newOrder.InvLockFlag = InvLockFlag;
 
 		return newOrder;
 	}

@@ -13,7 +13,7 @@ public class ProfileJaneDlgFlagQueryLogicOrder : BaseGUILogicOrder
 
 	#region Public Properties
 
-	public bool DifficultySetFlag
+	public bool JaneDlgFlag
 	{
 		get { return _difficultySetFlag; }
 		set { _difficultySetFlag = value; }
@@ -48,7 +48,7 @@ public class ProfileJaneDlgFlagQueryLogicOrder : BaseGUILogicOrder
 	public override void OrderExecutionStart(float timeStart, NodeSlotsFlags signalINFlags, ArchitectureComponentLogic logic)
 	{
 		// S0 when _ADD_BOOL3 equals the configured value, S1 otherwise.
-		if (MonoSingleton<ProfileManager>.Instance.ActiveProfile._ADD_BOOL3 == DifficultySetFlag)
+		if (MonoSingleton<ProfileManager>.Instance.ActiveProfile._ADD_BOOL3 == JaneDlgFlag)
 		{
 			_result = NodeSlotsFlags.S0;
 		}
@@ -81,7 +81,7 @@ public class ProfileJaneDlgFlagQueryLogicOrder : BaseGUILogicOrder
 		newOrder.AvailableSignalsIN = AvailableSignalsIN;
 		newOrder.AvailableSignalsOUT = AvailableSignalsOUT;
 
-		newOrder.DifficultySetFlag = DifficultySetFlag;
+		newOrder.JaneDlgFlag = JaneDlgFlag;
 
 		return newOrder;
 	}

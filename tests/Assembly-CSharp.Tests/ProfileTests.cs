@@ -62,10 +62,10 @@ public class ProfileTests : SceneTest
         {
             Order<ProfileDifficultyQueryLogicOrder>(o => o.DifficultyQuery = flag ? ProfileDifficultyEnum.Expert : ProfileDifficultyEnum.Normal),
             Order<ProfileDifficultySetFlagQueryLogicOrder>(o => o.DifficultySetFlag = flag),
-            Order<ProfileBonusStoryFlagQueryLogicOrder>(o => o.DifficultySetFlag = flag),
+            Order<ProfileBonusStoryFlagQueryLogicOrder>(o => o.BonusStoryFlag = flag),
             Order<ProfileBonusStoryStartedFlagQueryLogicOrder>(o => o.BonusStartedFlag = flag),
-            Order<ProfileInvLockFlagQueryLogicOrder>(o => o.DifficultySetFlag = !flag),
-            Order<ProfileJaneDlgFlagQueryLogicOrder>(o => o.DifficultySetFlag = flag),
+            Order<ProfileInvLockFlagQueryLogicOrder>(o => o.InvLockFlag = !flag),
+            Order<ProfileJaneDlgFlagQueryLogicOrder>(o => o.JaneDlgFlag = flag),
             Order<ProfileLocalisationQueryLogicOrder>(o => o.QueryLanguagePackName = flag ? "DE" : "EN"),
         };
 
